@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class RandomChildSelectScript : MonoBehaviour
+{
+	private int cunt;
+
+	public GameObject[] kid = new GameObject[10];
+
+	private void DoMe()
+	{
+		cunt = 0;
+		// Only the leading filled slots count; the first empty slot ends the list.
+		for (int i = 0; i < 10; i++)
+		{
+			if ((bool)kid[i])
+			{
+				cunt++;
+			}
+			else
+			{
+				break;
+			}
+		}
+		// Exactly one of the counted children stays active, and a new one is picked on each
+		// enable.
+		int num = Random.Range(0, cunt);
+		for (int j = 0; j < cunt; j++)
+		{
+			if (num != j)
+			{
+				kid[j].SetActive(value: false);
+			}
+			else
+			{
+				kid[j].SetActive(value: true);
+			}
+		}
+	}
+
+	private void Start()
+	{
+		DoMe();
+	}
+
+	private void OnEnable()
+	{
+		DoMe();
+	}
+}
