@@ -81,6 +81,15 @@ namespace UnityEngine
 			return null;
 		}
 
+		public T[] GetComponents<T>() where T : class
+		{
+			List<T> found = new List<T>();
+			foreach (Component c in components)
+				if (c is T && !c.destroyed)
+					found.Add(c as T);
+			return found.ToArray();
+		}
+
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in components)
