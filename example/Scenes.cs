@@ -42,7 +42,7 @@ public static class Scenes
 		Add(2, "level", () => Level(false));
 		Add(3, "shop", Shop);
 		Add(4, "goals", Goals);
-		Add(5, "story", () => { });
+		Add(5, "story", Story);
 		Add(6, "infinite run", () => Level(true));
 	}
 
@@ -180,6 +180,12 @@ public static class Scenes
 			goal.MyID = id;
 			goal.gs = script;
 		}
+		Fill();
+	}
+
+	static void Story()
+	{
+		Make("story").AddComponent<StoryScript>();
 		Fill();
 	}
 
