@@ -136,6 +136,7 @@ public class CameraScript : MonoBehaviour {
         // timeScale is set to 0 here, and Update holds it there for 3 real seconds while the goal
         // panel is shown.
         this.transform.position = new Vector3 (0, 0, 0);
+        Stat.NextTilePos = 40;
 		starttick = Time.realtimeSinceStartup;
 		Time.timeScale = 0f;
 
@@ -1651,31 +1652,7 @@ public class CameraScript : MonoBehaviour {
 				if (tm.a > 1) {
 					tm.a = 1;
 					Stopped = true;
-					switch (fadetarget) {
-					case 0:
-						SceneManager.LoadScene (1);
-						break;
-					case 1:
-						ResurrectMe ();
-						break;
-					case 2:
-						// camrotorg keeps the rotation from before the result screen tilt.
-						// ResurrectMe puts it back, so this case must run before any resurrect.
-						camrotorg = MyCam.transform.localEulerAngles;
-						MyCam.transform.localEulerAngles = new Vector3 (30f, MyCam.transform.localEulerAngles.y, MyCam.transform.localEulerAngles.z);
-						ResultPanel.SetActive (true);
-						ShowAdPanel ();
-						break;
-					case 3:
-						break;
-                    case 4:
-                        Stat.Dist = 0;
-                        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
-                        break;
-					default:
-						break;
-					}
-					fadetarget = -1;
+					ExecFader ();
 				}
 				FaderImg.color = tm;
 			}
@@ -1689,6 +1666,8 @@ public class CameraScript : MonoBehaviour {
 		rpiyo.x += Time.deltaTime * Stat.RunSpeed;
 		transform.position = rpiyo;
         Stat.PCPos = this.transform.position;
+        if (transform.position.x + 60f >= Stat.NextTilePos)
+            PutNewTile();
 		// Each shake frame offsets the camera from OrPos, not from its last spot, so the shake
 		// never drifts. When the magnitude reaches 0 the camera snaps back to OrPos.
 		if (Stat.ShakingMag > 0f && !Paused) {
@@ -1835,10 +1814,40 @@ public class CameraScript : MonoBehaviour {
     }
 
 	public void ExecFader(){
+		switch (fadetarget) {
+		case 0:
+			SceneManager.LoadScene (1);
+			break;
+		case 1:
+			ResurrectMe ();
+			break;
+		case 2:
+			// camrotorg keeps the rotation from before the result screen tilt.
+			// ResurrectMe puts it back, so this case must run before any resurrect.
+			camrotorg = MyCam.transform.localEulerAngles;
+			MyCam.transform.localEulerAngles = new Vector3 (30f, MyCam.transform.localEulerAngles.y, MyCam.transform.localEulerAngles.z);
+			ResultPanel.SetActive (true);
+			ShowAdPanel ();
+			break;
+		case 3:
+			break;
+                    case 4:
+                        Stat.Dist = 0;
+                        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+                        break;
+		default:
+			break;
+		}
+		fadetarget = -1;
 	}
 
+	/// <summary>
+	/// Fills the next 20-unit slot: a hole in about one slot of five while holes are in use, else
+	/// PutSth's own obstacle roll.
+	/// </summary>
 	void PutNewTile(){
-		
+		PutSth (new Vector3 (Stat.NextTilePos, 0f, 0f), Stat.LvlUseHoles > 0 && Random.Range (0, 5) == 0);
+		Stat.NextTilePos += 20;
 	}
 
     /// <summary>

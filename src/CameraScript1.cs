@@ -538,6 +538,7 @@ public void PlayHitSound(bool medead = false)
 		}
 
 		transform.position = new Vector3 (0, 0, 0);
+		Stat.NextTilePos = 40;
 
 		starttick = Time.realtimeSinceStartup;
 		// Time stays frozen until Update sees three real seconds pass since starttick. Scaled time
@@ -1755,32 +1756,7 @@ public void PlayHitSound(bool medead = false)
 				{
 					k.a = 1;
 					Stopped = true;
-					// The fade target is acted on once, when the screen is fully black, and then
-					// reset to -1.
-					switch (fadetarget) 
-					{
-					case 0:
-						SceneManager.LoadScene (1);
-						break;
-					case 1:
-						ResurrectMe ();
-						break;
-					case 2:
-						// Keeps the camera rotation so ResurrectMe can undo the 30-degree tilt
-						// used for the result screen.
-						camrotorg = MyCam.transform.localEulerAngles;
-						MyCam.transform.localEulerAngles = new Vector3 (30f,MyCam.transform.localEulerAngles.y, MyCam.transform.localEulerAngles.z);
-						ResultPanel.SetActive (true);
-						ShowAdPanel ();
-						break;
-					case 3:
-						break;
-					case 4:
-						Stat.Dist = 0;
-						SceneManager.LoadScene (SceneManager.GetActiveScene ().name);
-						break;
-					}
-					fadetarget = -1;
+					ExecFader ();
 				}
 				FaderImg.color = k;
 			}
@@ -1797,6 +1773,8 @@ public void PlayHitSound(bool medead = false)
 		temppp.x += Time.deltaTime * Stat.RunSpeed;
 		transform.position = temppp;
 		Stat.PCPos = transform.position;
+		if (transform.position.x + 60 >= Stat.NextTilePos)
+			PutNewTile ();
 		//---------------------------------
 
 
@@ -1942,12 +1920,42 @@ noprohibition:
 
 	public void ExecFader()
 	{
-
+		// The fade target is acted on once, when the screen is fully black, and then
+		// reset to -1.
+		switch (fadetarget) 
+		{
+		case 0:
+			SceneManager.LoadScene (1);
+			break;
+		case 1:
+			ResurrectMe ();
+			break;
+		case 2:
+			// Keeps the camera rotation so ResurrectMe can undo the 30-degree tilt
+			// used for the result screen.
+			camrotorg = MyCam.transform.localEulerAngles;
+			MyCam.transform.localEulerAngles = new Vector3 (30f,MyCam.transform.localEulerAngles.y, MyCam.transform.localEulerAngles.z);
+			ResultPanel.SetActive (true);
+			ShowAdPanel ();
+			break;
+		case 3:
+			break;
+		case 4:
+			Stat.Dist = 0;
+			SceneManager.LoadScene (SceneManager.GetActiveScene ().name);
+			break;
+		}
+		fadetarget = -1;
 	}
 
+	/// <summary>
+	/// Fills the next 20-unit slot: a hole in about one slot of five while holes are in use, else
+	/// PutSth's own obstacle roll.
+	/// </summary>
 	void PutNewTile()
 	{
-
+		PutSth (new Vector3 (Stat.NextTilePos, 0, 0), Stat.LvlUseHoles > 0 && UnityEngine.Random.Range (0, 5) == 0);
+		Stat.NextTilePos += 20;
 	}
 
 	void OnApplicationPause(bool pauseStatus)

@@ -73,8 +73,11 @@ public class FallingRockScript : MonoBehaviour
 
 			Vector3 tmpp = transform.position;
 
-			// Stat.cam is read here without the null check used in Start and OnEnable.
-			tmpp.x += Stat.cam.transform.position.x; 
+			// Stat.cam is read under the same null check as in Start and OnEnable.
+			if(Stat.cam)
+			{
+				tmpp.x += Stat.cam.transform.position.x; 
+			}
 
 			tmpp.z = Random.Range(40, 90) * -1;
 			tmpp.y  = 75;

@@ -14,13 +14,13 @@ public class GameScript : MonoBehaviour
 	public GameObject InfRunBtn;
 
 	/// <summary>
-	/// currchap is clamped to 0..20, but the chapter name lookup below needs at least 1.
+	/// currchap is clamped to 1..20, the range the chapter name lookup below needs.
 	/// </summary>
 	void UpdateChapters()
 	{
-		if(currchap < 0)
+		if(currchap < 1)
 		{
-			currchap = 0;
+			currchap = 1;
 		}
 		
 		if(currchap > 20)
