@@ -239,6 +239,7 @@ public static class Scenes
 				Animator animator = enemy.AddComponent<Animator>();
 				MyAnimScript anim = enemy.AddComponent<MyAnimScript>();
 				anim.anim = animator;
+				enemy.GetComponent<MyCollScript>().anim = anim;
 				anim.MyIdle = new[] { name + "Idle1", name + "Idle2", name + "Idle3" };
 				anim.MyKill = new[] { name + "Kill1", name + "Kill2", name + "Kill3" };
 				anim.MyKillV = kills;

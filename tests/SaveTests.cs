@@ -9,8 +9,7 @@ public class SaveTests
 	[Fact]
 	public void NewSaveIsWrittenAndReadBack()
 	{
-		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
-		Stat.StatStarted = false;
+		Game.Fresh();
 		Stat.Start();
 
 		Assert.False(Stat.LoadGame());
@@ -23,5 +22,24 @@ public class SaveTests
 		Assert.True(Stat.LoadGame());
 		Assert.Equal(1234, Stat.PCData.Coins);
 		Assert.Equal(5, Stat.PCData.Gems);
+	}
+
+	[Fact]
+	public void SaveSurvivesARestartAndAFileOfAnotherTypeIsRefused()
+	{
+		Game.Fresh();
+		Game.Save();
+		Game.Load(3);
+		Game.Run("wait 2", "click BuyGemsClick");
+
+		Stat.StatStarted = false;
+		Game.Load(1);
+		Game.Run("wait 0.1");
+		Assert.Equal(1900, Stat.PCData.Coins);
+		Assert.Equal(6, Stat.PCData.Gems);
+
+		BinS.WriteBin(Path.Combine(Application.persistentDataPath, "ppdf.ssu"), new System.Collections.Generic.List<int> { 1 });
+		Assert.False(Stat.LoadGame());
+		Assert.Equal(1900, Stat.PCData.Coins);
 	}
 }
