@@ -19,6 +19,8 @@ public static class Game
 		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
 		Stat.StatStarted = false;
 		Stat.cchap = 0;
+		Stat.cam = null;
+		Stat.cam1 = null;
 		Time.timeScale = 1;
 		Engine.QuitRequested = false;
 		UnityEngine.Random.InitState(seed);

@@ -12,8 +12,9 @@ public class MenuTests
 		DonLogoScript logo = Game.Get<DonLogoScript>();
 		Game.Run("wait 0.5");
 		Assert.False(logo.loadingbar.activeSelf);
-		while (!logo.loadingbar.activeSelf)
+		for (int frame = 0; frame < 20 && !logo.loadingbar.activeSelf; frame++)
 			Game.Run("wait 0.03");
+		Assert.True(logo.loadingbar.activeSelf);
 		Assert.Equal(0, Game.Scene);
 		Game.Run("wait 0.03");
 		Assert.True(logo.pbar.rectTransform.localScale.x > 0);
@@ -119,11 +120,13 @@ public class MenuTests
 		Game.Run("click ExitBtnPress", "wait 1");
 		Assert.True(Engine.QuitRequested);
 
-		// A new save's menu, still on its first panel, long after the camera's slide.
+		// A new save's menu, still on its first panel once the camera's slide ends (at 25 frames a second).
 		Game.Fresh();
 		Game.Save();
 		Game.Load(1);
-		Game.Run("wait 5", "key Escape");
+		for (int frame = 0; frame < 125; frame++)
+			Engine.Frame(0.04f);
+		Game.Run("key Escape");
 		Assert.True(Engine.QuitRequested);
 	}
 }
