@@ -14,9 +14,13 @@ public static class Game
 		SceneManager.Register(8, "empty", () => { });
 	}
 
+	static string folder;
+
 	public static void Fresh(int seed = 1)
 	{
-		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+		if (folder != null)
+			Directory.Delete(folder, true);
+		Application.persistentDataPath = folder = Directory.CreateTempSubdirectory().FullName;
 		Stat.StatStarted = false;
 		Stat.cchap = 0;
 		Stat.cam = null;
