@@ -42,6 +42,15 @@ public static class Game
 		return Stat.PCData;
 	}
 
+	// A new player's menu past its first panel, the save changed before the game reads it.
+	public static void Menu(Action<TPCDataSave> change = null)
+	{
+		Fresh();
+		Save(change);
+		Load(1);
+		Run("wait 2", "click StartBtnPress", "wait 2");
+	}
+
 	public static TPCDataSave File()
 	{
 		return BinS.ReadBin<TPCDataSave>(Path.Combine(Application.persistentDataPath, "ppdf.ssu"));

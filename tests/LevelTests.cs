@@ -214,10 +214,8 @@ public class LevelTests
 	[Fact]
 	public void InfiniteRunKeepsItsHighScore()
 	{
-		Game.Fresh();
-		Game.Save();
-		Game.Load(1);
-		Game.Run("wait 2", "click StartBtnPress", "wait 2", "click InfRunPress", "wait 2");
+		Game.Menu();
+		Game.Run("click InfRunPress", "wait 2");
 		Assert.Equal(6, Game.Scene);
 		Assert.Equal("No high score yet", Game.Get<CameraScript1>().S_Goal1.text);
 		string output = Game.Output("wait 30");

@@ -31,10 +31,7 @@ public class MenuTests
 	[Fact]
 	public void ChapterAndLevelSelectStopAtWhatIsUnlocked()
 	{
-		Game.Fresh();
-		Game.Save(s => { s.ChapterReached = 3; s.LastUnlockedLevel = 4; });
-		Game.Load(1);
-		Game.Run("wait 2", "click StartBtnPress", "wait 2");
+		Game.Menu(s => { s.ChapterReached = 3; s.LastUnlockedLevel = 4; });
 		GameScript menu = Game.Get<GameScript>();
 		Assert.Contains("text UIChText: Chapter 3\ntext UIChDesc: The Jewel Valley\ntext CurrLvlText: 4\n", Game.Show());
 
@@ -83,10 +80,7 @@ public class MenuTests
 	[Fact]
 	public void CheatCodesSetTheirFlagsAndTheLevelShowsTheCheatOutfit()
 	{
-		Game.Fresh();
-		Game.Save(s => s.StoryToShow = 2);
-		Game.Load(1);
-		Game.Run("wait 2", "click StartBtnPress", "wait 2");
+		Game.Menu(s => s.StoryToShow = 2);
 		Type("cagedbeachbabe");
 		Type("beheadedhag");
 		Assert.True(Stat.cheat0 && Stat.cheat1 && Stat.cheat3);

@@ -5,10 +5,8 @@ public class StoryTests
 	[Fact]
 	public void StoryPagesThroughThenTheLevelLoadsAndIsNotShownAgain()
 	{
-		Game.Fresh();
-		Game.Save();
-		Game.Load(1);
-		Game.Run("wait 2", "click StartBtnPress", "wait 2", "click PlayBtnPress", "wait 2");
+		Game.Menu();
+		Game.Run("click PlayBtnPress", "wait 2");
 		Assert.Equal(5, Game.Scene);
 		StoryScript story = Game.Get<StoryScript>();
 		Assert.Equal("Chapter 1 - The Voids of Havak-Kah", story.TitleText.text);

@@ -46,7 +46,7 @@ namespace UnityEngine
 		{
 			if (active == value)
 				return;
-			List<MonoBehaviour> sleeping = Behaviours(false);
+			List<MonoBehaviour> sleeping = Asleep();
 			active = value;
 			if (value)
 				foreach (MonoBehaviour b in sleeping)
@@ -54,8 +54,8 @@ namespace UnityEngine
 						Engine.Enabled(b);
 		}
 
-		// The behaviours of this object and its children whose activity in the hierarchy is as given.
-		List<MonoBehaviour> Behaviours(bool inHierarchy)
+		// The behaviours of this object and its children that are not active in the hierarchy.
+		List<MonoBehaviour> Asleep()
 		{
 			List<MonoBehaviour> found = new List<MonoBehaviour>();
 			foreach (GameObject g in scene.objects)
@@ -63,7 +63,7 @@ namespace UnityEngine
 				for (Transform t = g.transform; t != null; t = t.parent)
 					if (t.gameObject == this)
 					{
-						if (g.activeInHierarchy == inHierarchy)
+						if (!g.activeInHierarchy)
 							foreach (Component c in g.components)
 								if (c is MonoBehaviour)
 									found.Add((MonoBehaviour)c);
