@@ -46,12 +46,16 @@ namespace UnityEngine
 		{
 			if (active == value)
 				return;
+			if (!value)
+			{
+				active = false;
+				return;
+			}
 			List<MonoBehaviour> sleeping = Asleep();
-			active = value;
-			if (value)
-				foreach (MonoBehaviour b in sleeping)
-					if (b.gameObject.activeInHierarchy)
-						Engine.Enabled(b);
+			active = true;
+			foreach (MonoBehaviour b in sleeping)
+				if (b.gameObject.activeInHierarchy)
+					Engine.Enabled(b);
 		}
 
 		// The behaviours of this object and its children that are not active in the hierarchy.
@@ -75,10 +79,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : class
 		{
-			foreach (Component c in components)
-				if (c is T && !c.destroyed)
-					return c as T;
-			return null;
+			return GetComponent(typeof(T)) as T;
 		}
 
 		public T[] GetComponents<T>() where T : class
