@@ -714,8 +714,8 @@ public class GameScript : MonoBehaviour
 
 			tmp.x += Time.deltaTime * 10 * aspeed;
 
-			// Overshoot snaps to the target, ends the slide and unlocks further moves.
-			if(tmp.x > tarX)
+			// Reaching or passing the target snaps to it, ends the slide and unlocks further moves.
+			if(tmp.x >= tarX)
 			{
 				blockshift = false;
 				tmp.x = tarX;
@@ -753,7 +753,7 @@ public class GameScript : MonoBehaviour
 
 			tmp.x -= Time.deltaTime * 10 * aspeed;
 			
-			if(tmp.x < tarX)
+			if(tmp.x <= tarX)
 			{
 				blockshift = false;
 				tmp.x = tarX;

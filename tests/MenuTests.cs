@@ -46,6 +46,11 @@ public class MenuTests
 		Game.Run("key LeftArrow", "wait 3", "click LvlSelUpPress");
 		Assert.Equal("Chapter 2", menu.UIChText.text);
 		Assert.Equal("10", menu.CurrLvlText.text);
+		// At the example's frame time the slide from chapter 2 lands exactly on chapter 3's x.
+		Game.Run("key RightArrow", "wait 2");
+		Assert.Contains("text UIChText: Chapter 3\n", Game.Show());
+		Game.Run("key LeftArrow", "wait 2");
+		Assert.Equal("Chapter 2", menu.UIChText.text);
 		Game.Run("click MoveCam false", "wait 3", "click MoveCam false", "wait 3");
 		Assert.Equal("Chapter 1", menu.UIChText.text);
 		Assert.Equal("The Voids of Havak-Kah", menu.UIChDesc.text);
