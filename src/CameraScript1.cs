@@ -1695,8 +1695,8 @@ public void PlayHitSound(bool medead = false)
 		Stat.Update ();
 		int d = (int)(Stat.Dist / 2);
 		// Fraction of the high score reached. For example, 120 of 150 gives 0.8, and the value is
-		// clamped to 0..1 below.
-		currRunProg = d /(float)rungoal;
+		// clamped to 0..1 below. With no high score there is no goal, so no progress.
+		currRunProg = rungoal < 1 ? 0 : d /(float)rungoal;
 		DistT.text = d.ToString ();
 
 

@@ -221,6 +221,7 @@ public class LevelTests
 		string output = Game.Output("wait 30");
 		Assert.DoesNotContain("Exception", output);
 		Assert.True(Game.Get<CameraScript1>().ResultPanel.activeSelf);
+		Assert.Equal(0, Game.Get<CameraScript1>().currRunProg);
 
 		Game.Run("click LoseGame");
 		int best = Game.File().InfHighScore[0];
