@@ -675,7 +675,7 @@ public class GameScript : MonoBehaviour
 				tmp.a += Time.deltaTime * Stat.FadeMod;
 				asou.volume = 1 - tmp.a;
 
-				if(tmp.a > 1)
+				if(tmp.a >= 1)
 				{
 					tmp.a = 1;
 					asou.volume = 0;

@@ -116,7 +116,8 @@ public class MenuTests
 		Assert.Contains("OpenURL http://www.patreon.com/examplestudio\nOpenURL http://www.studio.example\n", output);
 		Assert.False(Engine.QuitRequested);
 
-		Game.Run("click ExitBtnPress", "wait 1");
+		// Pressed while the fade from Start clears, the fade back lands exactly on full.
+		Game.Run("click StartBtnPress", "wait 1", "click ExitBtnPress", "wait 1");
 		Assert.True(Engine.QuitRequested);
 
 		// A new save's menu, still on its first panel once the camera's slide ends (at 25 frames a second).
