@@ -73,7 +73,7 @@ public class CameraScript : MonoBehaviour {
         Stat.Start();
         Stat.immortal = false;
 		Stat.cam = this.gameObject.GetComponent<CameraScript> ();
-        Stat.cccc = MyCam;
+        Stat.MyCam = MyCam;
         Stat.FileUpdate ();
 		OrPos = MyCam.transform.localPosition;
         if (MyCam) {
@@ -1661,10 +1661,10 @@ public class CameraScript : MonoBehaviour {
 		// Stopped and ends the frame here.
 		if (Stopped)
 			return;
-		Vector3 rpiyo = transform.position;
+		Vector3 pos = transform.position;
 		// Forward motion uses scaled time, so pausing with timeScale 0 halts the run.
-		rpiyo.x += Time.deltaTime * Stat.RunSpeed;
-		transform.position = rpiyo;
+		pos.x += Time.deltaTime * Stat.RunSpeed;
+		transform.position = pos;
         Stat.PCPos = this.transform.position;
         if (transform.position.x + 60f >= Stat.NextTilePos)
             PutNewTile();
@@ -1781,20 +1781,20 @@ public class CameraScript : MonoBehaviour {
             bool setblock = true;
             if (ALinda.GetCurrentAnimatorStateInfo(0).IsName("WLRun10"))
             {
-                int ohin = Random.Range(1, 3);
+                int sel = Random.Range(1, 3);
                 if (Stat.PCData.Equipped[2] == 0 && Stat.PCData.Equipped[3] == 0)
                 {
                     setblock = false;
                 }
                 else
                 {
-                    // ohin picks WLHit1 or WLHit2. The animation of an item that is not equipped
+                    // sel picks WLHit1 or WLHit2. The animation of an item that is not equipped
                     // is swapped for the other one, so only owned items show up.
-                    if (Stat.PCData.Equipped[2] == 0 && ohin == 2)
-                        ohin = 1;
-                    if (Stat.PCData.Equipped[3] == 0 && ohin == 1)
-                        ohin = 2;
-                    ALinda.CrossFade("WLHit" + ohin.ToString(), 0.2f);
+                    if (Stat.PCData.Equipped[2] == 0 && sel == 2)
+                        sel = 1;
+                    if (Stat.PCData.Equipped[3] == 0 && sel == 1)
+                        sel = 2;
+                    ALinda.CrossFade("WLHit" + sel.ToString(), 0.2f);
                 }
             }
             if (setblock)

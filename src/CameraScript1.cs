@@ -473,7 +473,7 @@ public void PlayHitSound(bool medead = false)
 		Stat.immortal = false;
 
 		Stat.cam1 = gameObject.GetComponent<CameraScript1> ();
-		Stat.cccc = MyCam;
+		Stat.MyCam = MyCam;
 		Stat.FileUpdate ();
 
 		// OrPos is read before the null check on MyCam, so MyCam must be assigned in the scene.

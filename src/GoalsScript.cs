@@ -89,14 +89,14 @@ public class GoalsScript : MonoBehaviour
 		ProgT.text = Stat.PCData.GoalsInt[goalid] + "/" + Stat.GoalInt[goalid];
 		// Progress can be negative once a goal is claimed (-2), so the ratio is clamped to 0 to 1
 		// before it scales the bar.
-		float num = (float)Stat.PCData.GoalsInt[goalid] / (float)Stat.GoalInt[goalid];
-		if (num < 0f)
+		float progress = (float)Stat.PCData.GoalsInt[goalid] / (float)Stat.GoalInt[goalid];
+		if (progress < 0f)
 		{
-			num = 0f;
+			progress = 0f;
 		}
-		if (num >= 1f)
+		if (progress >= 1f)
 		{
-			num = 1f;
+			progress = 1f;
 			RewardBtn.gameObject.SetActive(value: true);
 			ProgB.gameObject.SetActive(value: false);
 			ProgT.gameObject.SetActive(value: false);
@@ -108,7 +108,7 @@ public class GoalsScript : MonoBehaviour
 			ProgT.gameObject.SetActive(value: true);
 		}
 		Vector3 localScale = ProgB.rectTransform.localScale;
-		localScale.x = num;
+		localScale.x = progress;
 		ProgB.rectTransform.localScale = localScale;
 		gid = goalid;
 	}
@@ -124,16 +124,16 @@ public class GoalsScript : MonoBehaviour
 		// Rewards grow with the goal index: goal 0 pays 200 coins, goal 11 pays 2400 coins and 2
 		// gems. Gems start only from the eleventh goal (index 10), since index + 1 - 10 is clamped
 		// at 0 below that.
-		int num = (gid + 1) * 200;
-		int num2 = gid + 1 - 10;
-		if (num2 < 0)
+		int coins = (gid + 1) * 200;
+		int gems = gid + 1 - 10;
+		if (gems < 0)
 		{
-			num2 = 0;
+			gems = 0;
 		}
-		Stat.GoalCoin = num;
-		Stat.GoalGem = num2;
-		Stat.PCData.Coins += num;
-		Stat.PCData.Gems += num2;
+		Stat.GoalCoin = coins;
+		Stat.GoalGem = gems;
+		Stat.PCData.Coins += coins;
+		Stat.PCData.Gems += gems;
 		// A value of -2 marks the goal as claimed; UpdateGoals tests slots 16 to 19 for -2 to
 		// decide that every tier is finished.
 		Stat.PCData.GoalsInt[gid] = -2;
@@ -153,25 +153,25 @@ public class GoalsScript : MonoBehaviour
 
 	private void UpdateGoals()
 	{
-		int num = 0;
+		int shownTier = 0;
 		for (int i = 0; i < 5; i++)
 		{
 			// Goals come in tiers of four; the last tier whose first slot is not -1 becomes the
 			// visible one.
 			if (Stat.PCData.GoalsInt[i * 4] != -1)
 			{
-				num = i;
+				shownTier = i;
 			}
 		}
 		if (Stat.PCData.GoalsInt[16] == -2 && Stat.PCData.GoalsInt[17] == -2 && Stat.PCData.GoalsInt[18] == -2 && Stat.PCData.GoalsInt[19] == -2)
 		{
 			// Index 10 matches no panel, so when the last tier is fully claimed every panel is
 			// hidden.
-			num = 10;
+			shownTier = 10;
 		}
 		for (int j = 0; j < 5; j++)
 		{
-			if (j == num)
+			if (j == shownTier)
 			{
 				GoalLvl[j].SetActive(value: true);
 			}
@@ -198,8 +198,8 @@ public class GoalsScript : MonoBehaviour
 		for (int i = 0; i < 6; i++)
 		{
 			// Collectible targets rise by five per kind: 5, 10, 15 and so on up to 30.
-			int num = (i + 1) * 5;
-			CollAmount[i].text = Stat.CollString[i, 0] + " " + Stat.PCData.Collectibles[i] + "/" + num;
+			int target = (i + 1) * 5;
+			CollAmount[i].text = Stat.CollString[i, 0] + " " + Stat.PCData.Collectibles[i] + "/" + target;
 		}
 		UpdateGoals();
 		asou = GetComponent<AudioSource>();
@@ -235,18 +235,18 @@ public class GoalsScript : MonoBehaviour
 		}
 		if (FaderImg.color.a < 1f)
 		{
-			Color color2 = FaderImg.color;
-			color2.a += Time.unscaledDeltaTime * Stat.FadeMod;
-			asou.volume = 1f - color2.a;
-			if (color2.a > 1f)
+			Color color = FaderImg.color;
+			color.a += Time.unscaledDeltaTime * Stat.FadeMod;
+			asou.volume = 1f - color.a;
+			if (color.a > 1f)
 			{
-				color2.a = 1f;
+				color.a = 1f;
 				asou.volume = 0f;
 				// The scene loads once alpha passes 1; music position is saved first so the next
 				// scene can resume it.
 				LoadMenu();
 			}
-			FaderImg.color = color2;
+			FaderImg.color = color;
 		}
 	}
 }

@@ -39,8 +39,8 @@ public class LavaManScript : MonoBehaviour
 		}
 		if (!Flow)
 		{
-			Vector2 textureOffset = lavamat.GetTextureOffset("_MainTex");
-			Vector2 textureOffset2 = lavamat.GetTextureOffset("_DetailAlbedoMap");
+			Vector2 mainOffset = lavamat.GetTextureOffset("_MainTex");
+			Vector2 detailOffset = lavamat.GetTextureOffset("_DetailAlbedoMap");
 			// In swing mode the offsets move on a circle of radius 0.2, with the angle in degrees
 			// kept within 0 to 360.
 			swinger += Time.deltaTime * Speed * 10f;
@@ -48,52 +48,52 @@ public class LavaManScript : MonoBehaviour
 			{
 				swinger -= 360f;
 			}
-			textureOffset.y = Mathf.Cos(0.017453292f * swinger) / 5f;
-			textureOffset2.x = Mathf.Sin(0.017453292f * swinger) / 5f;
-			if (textureOffset.y > 1f)
+			mainOffset.y = Mathf.Cos(0.017453292f * swinger) / 5f;
+			detailOffset.x = Mathf.Sin(0.017453292f * swinger) / 5f;
+			if (mainOffset.y > 1f)
 			{
-				textureOffset.y -= 1f;
+				mainOffset.y -= 1f;
 			}
-			if (textureOffset2.x > 1f)
+			if (detailOffset.x > 1f)
 			{
-				textureOffset2.x -= 1f;
+				detailOffset.x -= 1f;
 			}
-			if (textureOffset.y < 0f)
+			if (mainOffset.y < 0f)
 			{
-				textureOffset.y += 1f;
+				mainOffset.y += 1f;
 			}
-			if (textureOffset2.x < 0f)
+			if (detailOffset.x < 0f)
 			{
-				textureOffset2.x += 1f;
+				detailOffset.x += 1f;
 			}
-			lavamat.SetTextureOffset("_MainTex", textureOffset);
-			lavamat.SetTextureOffset("_DetailAlbedoMap", textureOffset2);
+			lavamat.SetTextureOffset("_MainTex", mainOffset);
+			lavamat.SetTextureOffset("_DetailAlbedoMap", detailOffset);
 		}
 		else
 		{
-			Vector2 textureOffset3 = lavamat.GetTextureOffset("_MainTex");
-			Vector2 textureOffset4 = lavamat.GetTextureOffset("_DetailAlbedoMap");
+			Vector2 mainOffset = lavamat.GetTextureOffset("_MainTex");
+			Vector2 detailOffset = lavamat.GetTextureOffset("_DetailAlbedoMap");
 			// In flow mode the offsets scroll steadily and wrap into the 0 to 1 range.
-			textureOffset3.y += Time.deltaTime * Speed;
-			textureOffset4.x += Time.deltaTime * Speed;
-			if (textureOffset3.y > 1f)
+			mainOffset.y += Time.deltaTime * Speed;
+			detailOffset.x += Time.deltaTime * Speed;
+			if (mainOffset.y > 1f)
 			{
-				textureOffset3.y -= 1f;
+				mainOffset.y -= 1f;
 			}
-			if (textureOffset4.x > 1f)
+			if (detailOffset.x > 1f)
 			{
-				textureOffset4.x -= 1f;
+				detailOffset.x -= 1f;
 			}
-			if (textureOffset3.y < 0f)
+			if (mainOffset.y < 0f)
 			{
-				textureOffset3.y += 1f;
+				mainOffset.y += 1f;
 			}
-			if (textureOffset4.x < 0f)
+			if (detailOffset.x < 0f)
 			{
-				textureOffset4.x += 1f;
+				detailOffset.x += 1f;
 			}
-			lavamat.SetTextureOffset("_MainTex", textureOffset3);
-			lavamat.SetTextureOffset("_DetailAlbedoMap", textureOffset4);
+			lavamat.SetTextureOffset("_MainTex", mainOffset);
+			lavamat.SetTextureOffset("_DetailAlbedoMap", detailOffset);
 		}
 	}
 }

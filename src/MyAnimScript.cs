@@ -79,10 +79,10 @@ public class MyAnimScript : MonoBehaviour
 			}
 			break;
 		}
-		int num = Random.Range(0, 3);
-		anim.CrossFade(MyKill[num], 0f);
+		int pick = Random.Range(0, 3);
+		anim.CrossFade(MyKill[pick], 0f);
 		// The returned value is the one paired with the chosen kill animation.
-		return MyKillV[num];
+		return MyKillV[pick];
 	}
 
 	public void setdie()

@@ -2,19 +2,19 @@ using UnityEngine;
 
 public class RandomChildSelectScript : MonoBehaviour
 {
-	private int cunt;
+	private int count;
 
 	public GameObject[] kid = new GameObject[10];
 
 	private void DoMe()
 	{
-		cunt = 0;
+		count = 0;
 		// Only the leading filled slots count; the first empty slot ends the list.
 		for (int i = 0; i < 10; i++)
 		{
 			if ((bool)kid[i])
 			{
-				cunt++;
+				count++;
 			}
 			else
 			{
@@ -23,10 +23,10 @@ public class RandomChildSelectScript : MonoBehaviour
 		}
 		// Exactly one of the counted children stays active, and a new one is picked on each
 		// enable.
-		int num = Random.Range(0, cunt);
-		for (int j = 0; j < cunt; j++)
+		int chosen = Random.Range(0, count);
+		for (int j = 0; j < count; j++)
 		{
-			if (num != j)
+			if (chosen != j)
 			{
 				kid[j].SetActive(value: false);
 			}

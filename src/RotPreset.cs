@@ -7,8 +7,8 @@ public class RotPreset  {
 
 	public void ApplyMe ()
 	{
-		Stat.cccc.transform.localEulerAngles = Rot;
-		Stat.cccc.transform.localPosition = Pos;
+		Stat.MyCam.transform.localEulerAngles = Rot;
+		Stat.MyCam.transform.localPosition = Pos;
 
 		// The stored original position goes to whichever camera controller the current level type
 		// uses.

@@ -79,16 +79,16 @@ public class ScreenFaderScript : MonoBehaviour
 		}
 		if (MyImg.color.a < 1f)
 		{
-			Color color2 = MyImg.color;
-			color2.a += Time.deltaTime;
-			if (color2.a > 1f)
+			Color color = MyImg.color;
+			color.a += Time.deltaTime;
+			if (color.a > 1f)
 			{
-				color2.a = 1f;
+				color.a = 1f;
 				// The action runs once, on the frame the alpha reaches 1, and then the fade
 				// reverses.
 				ExecuteAction();
 			}
-			MyImg.color = color2;
+			MyImg.color = color;
 		}
 	}
 }

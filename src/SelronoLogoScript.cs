@@ -18,45 +18,45 @@ public class SelronoLogoScript : MonoBehaviour
 		{
 		case 1:
 		{
-			Vector3 localPosition = LogoX.transform.localPosition;
-			localPosition.y -= Time.deltaTime * 5f;
+			Vector3 logoXPos = LogoX.transform.localPosition;
+			logoXPos.y -= Time.deltaTime * 5f;
 			// Depth follows height: at y = 0.4 the depth is -0.1.
-			localPosition.z = localPosition.y / -4f;
+			logoXPos.z = logoXPos.y / -4f;
 			// The sound plays once per session, since the flag is kept in Stat.
-			if (localPosition.y <= 0.4f && !Stat.refasoundplayed)
+			if (logoXPos.y <= 0.4f && !Stat.refasoundplayed)
 			{
 				GetComponent<AudioSource>().Play();
 				Stat.refasoundplayed = true;
 			}
-			if (localPosition.y <= -0.175f)
+			if (logoXPos.y <= -0.175f)
 			{
-				localPosition.y = -0.175f;
-				localPosition.z = 0f;
+				logoXPos.y = -0.175f;
+				logoXPos.z = 0f;
 				Stat.SelronoLogoMode = 2;
 			}
-			if (localPosition.y < 0f)
+			if (logoXPos.y < 0f)
 			{
-				Vector3 localPosition2 = LogoMain.transform.localPosition;
-				localPosition2.y = localPosition.y;
-				LogoMain.transform.localPosition = localPosition2;
+				Vector3 logoMainPos = LogoMain.transform.localPosition;
+				logoMainPos.y = logoXPos.y;
+				LogoMain.transform.localPosition = logoMainPos;
 			}
-			LogoX.transform.localPosition = localPosition;
+			LogoX.transform.localPosition = logoXPos;
 			break;
 		}
 		case 2:
 		{
-			Vector3 localPosition3 = LogoX.transform.localPosition;
-			Vector3 localPosition4 = LogoMain.transform.localPosition;
-			localPosition3.y += Time.deltaTime * 3f;
-			localPosition4.y = localPosition3.y;
-			if (localPosition3.y > 0f)
+			Vector3 logoXPos = LogoX.transform.localPosition;
+			Vector3 logoMainPos = LogoMain.transform.localPosition;
+			logoXPos.y += Time.deltaTime * 3f;
+			logoMainPos.y = logoXPos.y;
+			if (logoXPos.y > 0f)
 			{
-				localPosition3.y = 0f;
-				localPosition4.y = 0f;
+				logoXPos.y = 0f;
+				logoMainPos.y = 0f;
 				Stat.SelronoLogoMode = 3;
 			}
-			LogoX.transform.localPosition = localPosition3;
-			LogoMain.transform.localPosition = localPosition4;
+			LogoX.transform.localPosition = logoXPos;
+			LogoMain.transform.localPosition = logoMainPos;
 			break;
 		}
 		}

@@ -75,21 +75,21 @@ public class ShopScript : MonoBehaviour
 			l.enabled = false;
 		}
 		dress.DressHer();
-		Camera component = GetComponent<Camera>();
-		if ((bool)component)
+		Camera cam = GetComponent<Camera>();
+		if ((bool)cam)
 		{
 			// The field of view follows the aspect ratio: 1920 by 1080 gives about 176, clamped to
 			// 86; the range is kept at 55 to 86.
-			float num = (float)Screen.height / (float)Screen.width * 100f - 1f;
-			if (num < 55f)
+			float fov = (float)Screen.height / (float)Screen.width * 100f - 1f;
+			if (fov < 55f)
 			{
-				num = 55f;
+				fov = 55f;
 			}
-			if (num > 86f)
+			if (fov > 86f)
 			{
-				num = 86f;
+				fov = 86f;
 			}
-			component.fieldOfView = num;
+			cam.fieldOfView = fov;
 		}
 		MyCoinAmount.text = Stat.PCData.Coins.ToString();
 		MyGemAmount.text = Stat.PCData.Gems.ToString();
@@ -414,12 +414,12 @@ public class ShopScript : MonoBehaviour
 		}
 		if (FaderImg.color.a < 1f)
 		{
-			Color color2 = FaderImg.color;
-			color2.a += Time.deltaTime * Stat.FadeMod;
-			asou.volume = 1f - color2.a;
-			if (color2.a > 1f)
+			Color color = FaderImg.color;
+			color.a += Time.deltaTime * Stat.FadeMod;
+			asou.volume = 1f - color.a;
+			if (color.a > 1f)
 			{
-				color2.a = 1f;
+				color.a = 1f;
 				asou.volume = 0f;
 				// The scene is left only when BackToGame started the fade.
 				if (loadback)
@@ -427,7 +427,7 @@ public class ShopScript : MonoBehaviour
 					LoadBack();
 				}
 			}
-			FaderImg.color = color2;
+			FaderImg.color = color;
 		}
 	}
 }

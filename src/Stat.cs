@@ -33,7 +33,7 @@ public static class Stat
 	public static int Difflvl; //0 is normal, 1 is extreme
 	public static CameraScript cam;
 	public static CameraScript1 cam1;
-	public static Camera cccc;
+	public static Camera MyCam;
 	public static Vector3 PCPos;
 	public static float AudioDis;
 	public static int sessionid;

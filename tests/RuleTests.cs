@@ -22,7 +22,7 @@ public class RuleTests
 		Game.Fresh();
 		Stat.Start();
 		Stat.NormalLevel = true;
-		Stat.cccc = Scenes.Make("camera").AddComponent<Camera>();
+		Stat.MyCam = Scenes.Make("camera").AddComponent<Camera>();
 		// Stat needs a camera script; the frames here are Stat's own, not the level's.
 		Stat.cam = Scenes.Make("runner").AddComponent<CameraScript>();
 		Stat.cam.enabled = false;
