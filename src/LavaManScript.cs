@@ -48,8 +48,8 @@ public class LavaManScript : MonoBehaviour
 			{
 				swinger -= 360f;
 			}
-			mainOffset.y = Mathf.Cos(0.017453292f * swinger) / 5f;
-			detailOffset.x = Mathf.Sin(0.017453292f * swinger) / 5f;
+			mainOffset.y = Mathf.Cos(Mathf.Deg2Rad * swinger) / 5f;
+			detailOffset.x = Mathf.Sin(Mathf.Deg2Rad * swinger) / 5f;
 			if (mainOffset.y > 1f)
 			{
 				mainOffset.y -= 1f;
