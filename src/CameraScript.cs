@@ -1598,7 +1598,7 @@ public class CameraScript : MonoBehaviour {
         Stat.Update();
         //distance = dist/2
         int disti = (int)(Stat.Dist / 2);
-        currRunProg = (float)disti / (float)rungoal;
+        currRunProg = (float)disti / rungoal;
         DistT.text = disti.ToString();
         if (currRunProg < 0)
             currRunProg = 0;

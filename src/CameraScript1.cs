@@ -483,7 +483,7 @@ public void PlayHitSound(bool medead = false)
 			// Field of view comes from the aspect ratio: (height/width)*100 - 20, clamped to
 			// 45..70. A 1024x768 landscape screen gives 75 - 20 = 55. A 1920x1080 one gives 36.25,
 			// which is raised to 45.
-			float fov = (float)Screen.height / (float)Screen.width;
+			float fov = (float)Screen.height / Screen.width;
 			fov *= 100;
 			fov -= 20;
 			if (fov < 45)
@@ -830,13 +830,13 @@ public void PlayHitSound(bool medead = false)
 		Stat.SetRotP (Stat.rotp);
 		// Each point of equipment level slows the run by 0.05. For example, chapter 11 with
 		// equipped levels summing to 6 gives 11.5 + 1.5 - 0.3 = 12.7 units per second.
-		float eqs = (float)Stat.PCData.Equipped [0] +
-		            (float)Stat.PCData.Equipped [1] +
-		            (float)Stat.PCData.Equipped [2] +
-		            (float)Stat.PCData.Equipped [3] +
-		            (float)Stat.PCData.Equipped [4] +
-		            (float)Stat.PCData.Equipped [5] +
-		            (float)Stat.PCData.Equipped [6];
+		float eqs = Stat.PCData.Equipped [0] +
+		            Stat.PCData.Equipped [1] +
+		            Stat.PCData.Equipped [2] +
+		            Stat.PCData.Equipped [3] +
+		            Stat.PCData.Equipped [4] +
+		            Stat.PCData.Equipped [5] +
+		            Stat.PCData.Equipped [6];
 		eqs *= 0.05f;
 		Stat.RunSpeed = 11.5f + 0.15f * (Stat.cchap - 1) - eqs;
 		// RunSpeedKeeper holds the base speed so Stat can restore it after temporary changes.

@@ -161,10 +161,9 @@ public class DressScript : MonoBehaviour
 			tmp = 20;
 		}
 
-		// The chapter is clamped to 1..20 and halved with integer division before flooring, so
-		// chapter 7 gives 7/2=3, minus one = 2, showing wounds 0..2; chapters 1 and 0 give -1 or
-		// 0.
-		tmp = Mathf.FloorToInt((float)(tmp / 2)) - 1;
+		// The chapter is clamped to 1..20 and halved with integer division, so chapter 7 gives
+		// 7/2=3, minus one = 2, showing wounds 0..2; chapters 0 and 1 give -1 and show none.
+		tmp = tmp / 2 - 1;
 
 		// All ten Wound entries must be assigned, unlike the equipment arrays, because this loop
 		// has no null check.

@@ -421,7 +421,7 @@ public class GameScript : MonoBehaviour
 		{
 			// Field of view follows screen aspect: a 1080x1920 portrait screen gives
 			// 1920/1080*100-1, about 177, clamped to 86.
-			float hs = ((float)Screen.height / (float)Screen.width) * 100 - 1;
+			float hs = ((float)Screen.height / Screen.width) * 100 - 1;
 
 			if(hs < 55)
 			{

@@ -30,7 +30,7 @@ public class GoalBtnScript : MonoBehaviour
 
 		// Progress is clamped to 0..1, so the negative -2 completed marker shows an empty bar; a
 		// zero goal total gives infinity and clamps to full.
-		float tmp = (float)Stat.PCData.GoalsInt[MyID] / (float)Stat.GoalInt[MyID];
+		float tmp = (float)Stat.PCData.GoalsInt[MyID] / Stat.GoalInt[MyID];
 
 		if(tmp < 0)
 		{

@@ -89,7 +89,7 @@ public class GoalsScript : MonoBehaviour
 		ProgT.text = Stat.PCData.GoalsInt[goalid] + "/" + Stat.GoalInt[goalid];
 		// Progress can be negative once a goal is claimed (-2), so the ratio is clamped to 0 to 1
 		// before it scales the bar.
-		float progress = (float)Stat.PCData.GoalsInt[goalid] / (float)Stat.GoalInt[goalid];
+		float progress = (float)Stat.PCData.GoalsInt[goalid] / Stat.GoalInt[goalid];
 		if (progress < 0f)
 		{
 			progress = 0f;

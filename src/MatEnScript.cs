@@ -16,7 +16,7 @@ public class MatEnScript : MonoBehaviour
 		// The component disables itself when there is no Renderer; PimpMyMat does nothing.
 		if (!ren)
 		{
-			base.enabled = false;
+			enabled = false;
 		}
 	}
 

@@ -45,7 +45,7 @@ public class MyAnimScript : MonoBehaviour
 			mycol = GetComponent<BoxCollider>();
 		}
 		// The collider widens with the chapter: chapter 20 gives a width of 4.
-		mycol.size = new Vector3(3f + (float)Stat.cchap / 20f, mycol.size.y, mycol.size.z);
+		mycol.size = new Vector3(3f + Stat.cchap / 20f, mycol.size.y, mycol.size.z);
 	}
 
 	public void setidle()

@@ -21,7 +21,7 @@ public class PCSoundScript : MonoBehaviour
 		StepA.enabled = Stat.PCData.iwantsound;
 		// Each step of the item equipped in slot 6 lowers the pitch by 0.1; item 3 gives a pitch
 		// of 0.7.
-		StepA.pitch = 1f - (float)(int)Stat.PCData.Equipped[6] * 0.1f;
+		StepA.pitch = 1f - Stat.PCData.Equipped[6] * 0.1f;
 		Debug.Log(StepA.pitch.ToString());
 	}
 }

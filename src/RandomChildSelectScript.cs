@@ -12,7 +12,7 @@ public class RandomChildSelectScript : MonoBehaviour
 		// Only the leading filled slots count; the first empty slot ends the list.
 		for (int i = 0; i < 10; i++)
 		{
-			if ((bool)kid[i])
+			if (kid[i])
 			{
 				count++;
 			}

@@ -18,22 +18,22 @@ public class ScreenFaderScript : MonoBehaviour
 		MyImg = GetComponent<Image>();
 		if (!MyImg)
 		{
-			base.gameObject.SetActive(value: false);
+			gameObject.SetActive(value: false);
 		}
 		// The screen starts opaque-bound; a GameScript takes priority over a camera, and with
 		// neither the fader turns itself off.
 		Fading = true;
-		if ((bool)game)
+		if (game)
 		{
 			Menu = true;
 		}
-		else if ((bool)cam)
+		else if (cam)
 		{
 			Menu = false;
 		}
 		else
 		{
-			base.gameObject.SetActive(value: false);
+			gameObject.SetActive(value: false);
 		}
 	}
 
@@ -69,7 +69,7 @@ public class ScreenFaderScript : MonoBehaviour
 			if (color.a < 0f)
 			{
 				color.a = 0f;
-				base.gameObject.SetActive(value: false);
+				gameObject.SetActive(value: false);
 			}
 			MyImg.color = color;
 		}

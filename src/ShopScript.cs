@@ -76,11 +76,11 @@ public class ShopScript : MonoBehaviour
 		}
 		dress.DressHer();
 		Camera cam = GetComponent<Camera>();
-		if ((bool)cam)
+		if (cam)
 		{
 			// The field of view follows the aspect ratio: 1920 by 1080 gives about 176, clamped to
 			// 86; the range is kept at 55 to 86.
-			float fov = (float)Screen.height / (float)Screen.width * 100f - 1f;
+			float fov = (float)Screen.height / Screen.width * 100f - 1f;
 			if (fov < 55f)
 			{
 				fov = 55f;
@@ -246,7 +246,7 @@ public class ShopScript : MonoBehaviour
 		}
 		else if (buyequiptext.text == buybtnequip)
 		{
-			Stat.PCData.Equipped[typeno] = (byte)selpos;
+			Stat.PCData.Equipped[typeno] = selpos;
 			dress.DressHer();
 		}
 		else
@@ -266,8 +266,8 @@ public class ShopScript : MonoBehaviour
 			Stat.PCData.Coins -= Stat.EqPrice[typeno, selpos, 0];
 			Stat.PCData.Gems -= Stat.EqPrice[typeno, selpos, 1];
 			// Buying raises the unlock level to this item, which is always the next one in order.
-			Stat.PCData.UnlockedItem[typeno] = (byte)selpos;
-			Stat.PCData.Equipped[typeno] = (byte)selpos;
+			Stat.PCData.UnlockedItem[typeno] = selpos;
+			Stat.PCData.Equipped[typeno] = selpos;
 			dress.DressHer();
 			Stat.PCData.Stat_BuyAny++;
 			if (typeno < 2)
@@ -291,8 +291,8 @@ public class ShopScript : MonoBehaviour
 		}
 		selpos = pos;
 		// Selector slots sit 0.13 apart from 0.02, so item 3 is at x = 0.41 in anchor space.
-		Selector.rectTransform.anchorMin = new Vector2(0.02f + 0.13f * (float)pos, 0.5f);
-		Selector.rectTransform.anchorMax = new Vector2(0.02f + 0.13f * (float)pos, 0.5f);
+		Selector.rectTransform.anchorMin = new Vector2(0.02f + 0.13f * pos, 0.5f);
+		Selector.rectTransform.anchorMax = new Vector2(0.02f + 0.13f * pos, 0.5f);
 		Selector.rectTransform.anchoredPosition = new Vector2(0f, 0f);
 		UpdateShopStrings(typeno, pos);
 	}
@@ -386,7 +386,7 @@ public class ShopScript : MonoBehaviour
 
 	private void Update()
 	{
-		Vector3 localEulerAngles = base.transform.localEulerAngles;
+		Vector3 localEulerAngles = transform.localEulerAngles;
 		// The shop object rotates slowly, at 10 degrees per second, and the angle is kept within 0
 		// to 360.
 		localEulerAngles.y -= Time.deltaTime * 10f;
@@ -394,7 +394,7 @@ public class ShopScript : MonoBehaviour
 		{
 			localEulerAngles.y += 360f;
 		}
-		base.transform.localEulerAngles = localEulerAngles;
+		transform.localEulerAngles = localEulerAngles;
 		if (!fading && FaderImg.color.a > 0f)
 		{
 			Color color = FaderImg.color;

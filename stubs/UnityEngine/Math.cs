@@ -51,7 +51,6 @@ namespace UnityEngine
 	{
 		public const float Deg2Rad = (float)Math.PI / 180f;
 
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
