@@ -42,14 +42,14 @@ public class GoalsScript : MonoBehaviour
 	{
 		InfoFT.text = Stat.CollString[id, 0];
 		InfoFD.text = Stat.CollString[id, 1];
-		InfoF.SetActive(value: true);
+		InfoF.SetActive(true);
 	}
 
 	private void PutEarnings()
 	{
 		if (Stat.GoalGem > 0 || Stat.GoalCoin > 0)
 		{
-			EarnF.SetActive(value: true);
+			EarnF.SetActive(true);
 			EarnT.text = "You earned ";
 			if (Stat.GoalCoin > 0 && Stat.GoalGem > 0)
 			{
@@ -97,15 +97,15 @@ public class GoalsScript : MonoBehaviour
 		if (progress >= 1f)
 		{
 			progress = 1f;
-			RewardBtn.gameObject.SetActive(value: true);
-			ProgB.gameObject.SetActive(value: false);
-			ProgT.gameObject.SetActive(value: false);
+			RewardBtn.gameObject.SetActive(true);
+			ProgB.gameObject.SetActive(false);
+			ProgT.gameObject.SetActive(false);
 		}
 		else
 		{
-			RewardBtn.gameObject.SetActive(value: false);
-			ProgB.gameObject.SetActive(value: true);
-			ProgT.gameObject.SetActive(value: true);
+			RewardBtn.gameObject.SetActive(false);
+			ProgB.gameObject.SetActive(true);
+			ProgT.gameObject.SetActive(true);
 		}
 		Vector3 localScale = ProgB.rectTransform.localScale;
 		localScale.x = progress;
@@ -116,7 +116,7 @@ public class GoalsScript : MonoBehaviour
 	public void BackBtnPress()
 	{
 		fading = true;
-		FaderImg.gameObject.SetActive(value: true);
+		FaderImg.gameObject.SetActive(true);
 	}
 
 	public void ClaimRewardPress()
@@ -138,7 +138,7 @@ public class GoalsScript : MonoBehaviour
 		// decide that every tier is finished.
 		Stat.PCData.GoalsInt[gid] = -2;
 		Stat.UpGoal();
-		RewardBtn.gameObject.SetActive(value: false);
+		RewardBtn.gameObject.SetActive(false);
 		Stat.FileUpdate();
 		// The goals scene is reloaded so that it is rebuilt from the updated data and Start shows
 		// the earnings panel from GoalCoin and GoalGem.
@@ -173,11 +173,11 @@ public class GoalsScript : MonoBehaviour
 		{
 			if (j == shownTier)
 			{
-				GoalLvl[j].SetActive(value: true);
+				GoalLvl[j].SetActive(true);
 			}
 			else
 			{
-				GoalLvl[j].SetActive(value: false);
+				GoalLvl[j].SetActive(false);
 			}
 		}
 	}
@@ -194,7 +194,7 @@ public class GoalsScript : MonoBehaviour
 		{
 			Stat.Start();
 		}
-		FaderImg.gameObject.SetActive(value: true);
+		FaderImg.gameObject.SetActive(true);
 		for (int i = 0; i < 6; i++)
 		{
 			// Collectible targets rise by five per kind: 5, 10, 15 and so on up to 30.
@@ -225,7 +225,7 @@ public class GoalsScript : MonoBehaviour
 			{
 				color.a = 0f;
 				asou.volume = 1f;
-				FaderImg.gameObject.SetActive(value: false);
+				FaderImg.gameObject.SetActive(false);
 			}
 			FaderImg.color = color;
 		}

@@ -28,11 +28,11 @@ public class RandomChildSelectScript : MonoBehaviour
 		{
 			if (chosen != j)
 			{
-				kid[j].SetActive(value: false);
+				kid[j].SetActive(false);
 			}
 			else
 			{
-				kid[j].SetActive(value: true);
+				kid[j].SetActive(true);
 			}
 		}
 	}

@@ -18,7 +18,7 @@ public class ScreenFaderScript : MonoBehaviour
 		MyImg = GetComponent<Image>();
 		if (!MyImg)
 		{
-			gameObject.SetActive(value: false);
+			gameObject.SetActive(false);
 		}
 		// The screen starts opaque-bound; a GameScript takes priority over a camera, and with
 		// neither the fader turns itself off.
@@ -33,7 +33,7 @@ public class ScreenFaderScript : MonoBehaviour
 		}
 		else
 		{
-			gameObject.SetActive(value: false);
+			gameObject.SetActive(false);
 		}
 	}
 
@@ -69,7 +69,7 @@ public class ScreenFaderScript : MonoBehaviour
 			if (color.a < 0f)
 			{
 				color.a = 0f;
-				gameObject.SetActive(value: false);
+				gameObject.SetActive(false);
 			}
 			MyImg.color = color;
 		}

@@ -68,8 +68,8 @@ public class ShopScript : MonoBehaviour
 	private void Start()
 	{
 		Stat.Start();
-		LoadingTxt.SetActive(value: false);
-		FaderImg.gameObject.SetActive(value: true);
+		LoadingTxt.SetActive(false);
+		FaderImg.gameObject.SetActive(true);
 		if (!Stat.PCData.iwantsfx)
 		{
 			l.enabled = false;
@@ -123,7 +123,7 @@ public class ShopScript : MonoBehaviour
 		// One gem costs 100 coins; the balance is saved even when the purchase was refused.
 		if (Stat.PCData.Coins < 100)
 		{
-			CoinsUnPanel.SetActive(value: true);
+			CoinsUnPanel.SetActive(true);
 		}
 		else
 		{
@@ -159,11 +159,11 @@ public class ShopScript : MonoBehaviour
 		MyGemAmount.text = Stat.PCData.Gems.ToString();
 		itemname.text = Stat.EqS[TypeNo, ItemNo, 0];
 		itemdesc.text = Stat.EqS[TypeNo, ItemNo, 1];
-		buyequiptext.transform.parent.gameObject.SetActive(value: true);
+		buyequiptext.transform.parent.gameObject.SetActive(true);
 		if (Stat.PCData.Equipped[TypeNo] == ItemNo)
 		{
 			buyequiptext.text = buybtnunequip;
-			pricepanel.SetActive(value: false);
+			pricepanel.SetActive(false);
 			return;
 		}
 		// Items unlock in order, so an index at or below the highest unlocked one is owned. In
@@ -171,7 +171,7 @@ public class ShopScript : MonoBehaviour
 		if (Stat.PCData.UnlockedItem[TypeNo] >= ItemNo)
 		{
 			buyequiptext.text = buybtnequip;
-			pricepanel.SetActive(value: false);
+			pricepanel.SetActive(false);
 			if (ItemNo == 0 && TypeNo > 1)
 			{
 				buyequiptext.text = buybtnunequip;
@@ -185,11 +185,11 @@ public class ShopScript : MonoBehaviour
 			buyequiptext.text = buybtnbuy;
 			gemprice.text = Stat.EqPrice[TypeNo, ItemNo, 1].ToString();
 			coinprice.text = Stat.EqPrice[TypeNo, ItemNo, 0].ToString();
-			pricepanel.SetActive(value: true);
+			pricepanel.SetActive(true);
 			return;
 		}
-		buyequiptext.transform.parent.gameObject.SetActive(value: false);
-		pricepanel.SetActive(value: false);
+		buyequiptext.transform.parent.gameObject.SetActive(false);
+		pricepanel.SetActive(false);
 	}
 
 	public void BuyBtnClick()
@@ -237,7 +237,7 @@ public class ShopScript : MonoBehaviour
 					NoUneqText.text = "Unfortunately, you would be too noticeable without it.";
 					break;
 				}
-				NoUneqPanel.SetActive(value: true);
+				NoUneqPanel.SetActive(true);
 				return;
 			}
 			Stat.PCData.Equipped[typeno] = 0;
@@ -255,12 +255,12 @@ public class ShopScript : MonoBehaviour
 			// balance unchanged.
 			if (Stat.PCData.Coins < Stat.EqPrice[typeno, selpos, 0])
 			{
-				CoinsUnPanel.SetActive(value: true);
+				CoinsUnPanel.SetActive(true);
 				return;
 			}
 			if (Stat.PCData.Gems < Stat.EqPrice[typeno, selpos, 1])
 			{
-				GemsUnPanel.SetActive(value: true);
+				GemsUnPanel.SetActive(true);
 				return;
 			}
 			Stat.PCData.Coins -= Stat.EqPrice[typeno, selpos, 0];
@@ -287,7 +287,7 @@ public class ShopScript : MonoBehaviour
 	{
 		if (!Selector.gameObject.activeInHierarchy)
 		{
-			Selector.gameObject.SetActive(value: true);
+			Selector.gameObject.SetActive(true);
 		}
 		selpos = pos;
 		// Selector slots sit 0.13 apart from 0.02, so item 3 is at x = 0.41 in anchor space.
@@ -303,11 +303,11 @@ public class ShopScript : MonoBehaviour
 		{
 			if (i == index)
 			{
-				shoppanel[i].SetActive(value: true);
+				shoppanel[i].SetActive(true);
 			}
 			else
 			{
-				shoppanel[i].SetActive(value: false);
+				shoppanel[i].SetActive(false);
 			}
 		}
 		// Any index outside 0 to 6, including the default of -1, closes every panel and hides the
@@ -315,21 +315,21 @@ public class ShopScript : MonoBehaviour
 		if (index >= 0 && index < 7)
 		{
 			typeno = index;
-			eqpanel.SetActive(value: true);
+			eqpanel.SetActive(true);
 			UpdateSelector(Stat.PCData.Equipped[index]);
 		}
 		else
 		{
 			typeno = 0;
-			eqpanel.SetActive(value: false);
-			Selector.gameObject.SetActive(value: false);
+			eqpanel.SetActive(false);
+			Selector.gameObject.SetActive(false);
 		}
 	}
 
 	public void BackToGame()
 	{
-		LoadingTxt.SetActive(value: true);
-		FaderImg.gameObject.SetActive(value: true);
+		LoadingTxt.SetActive(true);
+		FaderImg.gameObject.SetActive(true);
 		loadback = true;
 		fading = true;
 	}
@@ -368,7 +368,7 @@ public class ShopScript : MonoBehaviour
 
 	public void AdFail()
 	{
-		AdUnPanel.SetActive(value: true);
+		AdUnPanel.SetActive(true);
 		MyCoinAmount.text = Stat.PCData.Coins.ToString();
 		MyGemAmount.text = Stat.PCData.Gems.ToString();
 	}
@@ -404,7 +404,7 @@ public class ShopScript : MonoBehaviour
 			{
 				color.a = 0f;
 				asou.volume = 1f;
-				FaderImg.gameObject.SetActive(value: false);
+				FaderImg.gameObject.SetActive(false);
 			}
 			FaderImg.color = color;
 		}
